@@ -54,6 +54,25 @@ namespace MIP_Core_Tool
             this.cbMonthGroup = new System.Windows.Forms.ComboBox();
             this.cbYearGroup = new System.Windows.Forms.ComboBox();
             this.cbEstateMonthView = new System.Windows.Forms.ComboBox();
+            this.textBoxFileName = new System.Windows.Forms.TextBox();
+            this.btnBrowse = new System.Windows.Forms.Button();
+            this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.labelYear = new System.Windows.Forms.Label();
+            this.textYear = new System.Windows.Forms.TextBox();
+            this.labelPeriod = new System.Windows.Forms.Label();
+            this.textPeriod = new System.Windows.Forms.TextBox();
+            this.buttonRetrieveCoreData = new System.Windows.Forms.Button();
+            this.buttonRetrieveMIPData = new System.Windows.Forms.Button();
+            this.buttonCompareData = new System.Windows.Forms.Button();
+            this.buttonPrintData = new System.Windows.Forms.Button();
+            this.buttonExportExcel = new System.Windows.Forms.Button();
+            this.radioButtonAll = new System.Windows.Forms.RadioButton();
+            this.radioButtonMatching = new System.Windows.Forms.RadioButton();
+            this.radioButtonNonMatching = new System.Windows.Forms.RadioButton();
+            this.dataGridView = new System.Windows.Forms.DataGridView();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            this.statusStrip1.SuspendLayout();
             // 
             // CorGridTable
             // 
@@ -351,9 +370,183 @@ namespace MIP_Core_Tool
             this.cbEstateMonthView.DropDown += new System.EventHandler(this.cbEstateMonthView_DropDown);
             this.cbEstateMonthView.Leave += new System.EventHandler(this.cbEstateMonthView_Leave);
             // 
+            // textBoxFileName
+            // 
+            this.textBoxFileName.Location = new System.Drawing.Point(16, 727);
+            this.textBoxFileName.Name = "textBoxFileName";
+            this.textBoxFileName.Size = new System.Drawing.Size(560, 20);
+            this.textBoxFileName.TabIndex = 101;
+            // 
+            // btnBrowse
+            // 
+            this.btnBrowse.Location = new System.Drawing.Point(585, 722);
+            this.btnBrowse.Name = "btnBrowse";
+            this.btnBrowse.Size = new System.Drawing.Size(90, 30);
+            this.btnBrowse.TabIndex = 102;
+            this.btnBrowse.Text = "Browse...";
+            this.btnBrowse.UseVisualStyleBackColor = true;
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
+            // 
+            // openFileDialog1
+            // 
+            this.openFileDialog1.Filter = "Excel workbooks|*.xls;*.xlsx|All files|*.*";
+            // 
+            // labelYear
+            // 
+            this.labelYear.AutoSize = true;
+            this.labelYear.Location = new System.Drawing.Point(690, 730);
+            this.labelYear.Name = "labelYear";
+            this.labelYear.TabIndex = 103;
+            this.labelYear.Text = "Year";
+            // 
+            // textYear
+            // 
+            this.textYear.Location = new System.Drawing.Point(735, 727);
+            this.textYear.Name = "textYear";
+            this.textYear.Size = new System.Drawing.Size(60, 20);
+            this.textYear.TabIndex = 104;
+            // 
+            // labelPeriod
+            // 
+            this.labelPeriod.AutoSize = true;
+            this.labelPeriod.Location = new System.Drawing.Point(805, 730);
+            this.labelPeriod.Name = "labelPeriod";
+            this.labelPeriod.TabIndex = 105;
+            this.labelPeriod.Text = "Period";
+            // 
+            // textPeriod
+            // 
+            this.textPeriod.Location = new System.Drawing.Point(855, 727);
+            this.textPeriod.Name = "textPeriod";
+            this.textPeriod.Size = new System.Drawing.Size(40, 20);
+            this.textPeriod.TabIndex = 106;
+            // 
+            // buttonRetrieveCoreData
+            // 
+            this.buttonRetrieveCoreData.Location = new System.Drawing.Point(16, 756);
+            this.buttonRetrieveCoreData.Name = "buttonRetrieveCoreData";
+            this.buttonRetrieveCoreData.Size = new System.Drawing.Size(150, 30);
+            this.buttonRetrieveCoreData.TabIndex = 107;
+            this.buttonRetrieveCoreData.Text = "Retrieve CORE Data";
+            this.buttonRetrieveCoreData.UseVisualStyleBackColor = true;
+            this.buttonRetrieveCoreData.Click += new System.EventHandler(this.buttonRetrieveCoreData_Click);
+            // 
+            // buttonRetrieveMIPData
+            // 
+            this.buttonRetrieveMIPData.Location = new System.Drawing.Point(176, 756);
+            this.buttonRetrieveMIPData.Name = "buttonRetrieveMIPData";
+            this.buttonRetrieveMIPData.Size = new System.Drawing.Size(150, 30);
+            this.buttonRetrieveMIPData.TabIndex = 108;
+            this.buttonRetrieveMIPData.Text = "Retrieve MIP Data";
+            this.buttonRetrieveMIPData.Enabled = false;
+            this.buttonRetrieveMIPData.UseVisualStyleBackColor = true;
+            this.buttonRetrieveMIPData.Click += new System.EventHandler(this.buttonRetrieveMIPData_Click);
+            // 
+            // buttonCompareData
+            // 
+            this.buttonCompareData.Location = new System.Drawing.Point(336, 756);
+            this.buttonCompareData.Name = "buttonCompareData";
+            this.buttonCompareData.Size = new System.Drawing.Size(150, 30);
+            this.buttonCompareData.TabIndex = 109;
+            this.buttonCompareData.Text = "Compare";
+            this.buttonCompareData.Enabled = false;
+            this.buttonCompareData.UseVisualStyleBackColor = true;
+            this.buttonCompareData.Click += new System.EventHandler(this.buttonCompareData_Click);
+            // 
+            // buttonPrintData
+            // 
+            this.buttonPrintData.Location = new System.Drawing.Point(496, 756);
+            this.buttonPrintData.Name = "buttonPrintData";
+            this.buttonPrintData.Size = new System.Drawing.Size(150, 30);
+            this.buttonPrintData.TabIndex = 110;
+            this.buttonPrintData.Text = "Print";
+            this.buttonPrintData.Enabled = false;
+            this.buttonPrintData.UseVisualStyleBackColor = true;
+            this.buttonPrintData.Click += new System.EventHandler(this.buttonPrintData_Click);
+            // 
+            // buttonExportExcel
+            // 
+            this.buttonExportExcel.Location = new System.Drawing.Point(656, 756);
+            this.buttonExportExcel.Name = "buttonExportExcel";
+            this.buttonExportExcel.Size = new System.Drawing.Size(150, 30);
+            this.buttonExportExcel.TabIndex = 111;
+            this.buttonExportExcel.Text = "Export to Excel";
+            this.buttonExportExcel.UseVisualStyleBackColor = true;
+            this.buttonExportExcel.Click += new System.EventHandler(this.buttonExportExcel_Click);
+            // 
+            // radioButtonAll
+            // 
+            this.radioButtonAll.AutoSize = true;
+            this.radioButtonAll.Checked = true;
+            this.radioButtonAll.Location = new System.Drawing.Point(830, 761);
+            this.radioButtonAll.Name = "radioButtonAll";
+            this.radioButtonAll.TabIndex = 112;
+            this.radioButtonAll.TabStop = true;
+            this.radioButtonAll.Text = "All";
+            this.radioButtonAll.UseVisualStyleBackColor = true;
+            this.radioButtonAll.CheckedChanged += new System.EventHandler(this.radioButtonAll_CheckedChanged);
+            // 
+            // radioButtonMatching
+            // 
+            this.radioButtonMatching.AutoSize = true;
+            this.radioButtonMatching.Location = new System.Drawing.Point(900, 761);
+            this.radioButtonMatching.Name = "radioButtonMatching";
+            this.radioButtonMatching.TabIndex = 113;
+            this.radioButtonMatching.Text = "Matching";
+            this.radioButtonMatching.UseVisualStyleBackColor = true;
+            this.radioButtonMatching.CheckedChanged += new System.EventHandler(this.radioButtonMatching_CheckedChanged);
+            // 
+            // radioButtonNonMatching
+            // 
+            this.radioButtonNonMatching.AutoSize = true;
+            this.radioButtonNonMatching.Location = new System.Drawing.Point(1000, 761);
+            this.radioButtonNonMatching.Name = "radioButtonNonMatching";
+            this.radioButtonNonMatching.TabIndex = 114;
+            this.radioButtonNonMatching.Text = "Non-matching";
+            this.radioButtonNonMatching.UseVisualStyleBackColor = true;
+            this.radioButtonNonMatching.CheckedChanged += new System.EventHandler(this.radioButtonNonMatching_CheckedChanged);
+            // 
+            // dataGridView
+            // 
+            this.dataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridView.Location = new System.Drawing.Point(16, 794);
+            this.dataGridView.Name = "dataGridView";
+            this.dataGridView.Size = new System.Drawing.Size(1477, 205);
+            this.dataGridView.TabIndex = 115;
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel});
+            this.statusStrip1.Location = new System.Drawing.Point(0, 1006);
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.Size = new System.Drawing.Size(1511, 22);
+            this.statusStrip1.TabIndex = 116;
+            // 
+            // toolStripStatusLabel
+            // 
+            this.toolStripStatusLabel.Name = "toolStripStatusLabel";
+            this.toolStripStatusLabel.Size = new System.Drawing.Size(0, 17);
+            // 
             // frmCoreReconciliation
             // 
-            this.ClientSize = new System.Drawing.Size(1511, 714);
+            this.ClientSize = new System.Drawing.Size(1511, 1028);
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.dataGridView);
+            this.Controls.Add(this.radioButtonNonMatching);
+            this.Controls.Add(this.radioButtonMatching);
+            this.Controls.Add(this.radioButtonAll);
+            this.Controls.Add(this.buttonExportExcel);
+            this.Controls.Add(this.buttonPrintData);
+            this.Controls.Add(this.buttonCompareData);
+            this.Controls.Add(this.buttonRetrieveMIPData);
+            this.Controls.Add(this.buttonRetrieveCoreData);
+            this.Controls.Add(this.textPeriod);
+            this.Controls.Add(this.labelPeriod);
+            this.Controls.Add(this.textYear);
+            this.Controls.Add(this.labelYear);
+            this.Controls.Add(this.btnBrowse);
+            this.Controls.Add(this.textBoxFileName);
             this.Controls.Add(this.cbEstateMonthView);
             this.Controls.Add(this.cbYearGroup);
             this.Controls.Add(this.cbMonthGroup);
@@ -392,6 +585,8 @@ namespace MIP_Core_Tool
             this.Text = "Core Reconciliation";
             ((System.ComponentModel.ISupportInitialize)(this.CorGridTable)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CorGridBills)).EndInit();
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -448,6 +643,24 @@ namespace MIP_Core_Tool
         private System.Windows.Forms.ComboBox cbMonthGroup;
         private System.Windows.Forms.ComboBox cbYearGroup;
         private System.Windows.Forms.ComboBox cbEstateMonthView;
+        private System.Windows.Forms.TextBox textBoxFileName;
+        private System.Windows.Forms.Button btnBrowse;
+        private System.Windows.Forms.OpenFileDialog openFileDialog1;
+        private System.Windows.Forms.Label labelYear;
+        private System.Windows.Forms.TextBox textYear;
+        private System.Windows.Forms.Label labelPeriod;
+        private System.Windows.Forms.TextBox textPeriod;
+        private System.Windows.Forms.Button buttonRetrieveCoreData;
+        private System.Windows.Forms.Button buttonRetrieveMIPData;
+        private System.Windows.Forms.Button buttonCompareData;
+        private System.Windows.Forms.Button buttonPrintData;
+        private System.Windows.Forms.Button buttonExportExcel;
+        private System.Windows.Forms.RadioButton radioButtonAll;
+        private System.Windows.Forms.RadioButton radioButtonMatching;
+        private System.Windows.Forms.RadioButton radioButtonNonMatching;
+        private System.Windows.Forms.DataGridView dataGridView;
+        private System.Windows.Forms.StatusStrip statusStrip1;
+        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
 
     }
 }

@@ -1177,7 +1177,7 @@ namespace MIP_Core_Tool
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
-            cst.Init("ACTGRP", "BANK_ACCT_CD", true, 304, 307, "", "L");
+            cst.Init("ACTGRP", "BANK_ACCT_CD", false, 304, 307, "", "L");
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
@@ -1233,7 +1233,7 @@ namespace MIP_Core_Tool
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
-            cst.Init("ACTGRP", "OBJ_CD", true, 429, 432, "", "L");
+            cst.Init("ACTGRP", "OBJ_CD", false, 429, 432, "", "L");
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
@@ -1241,7 +1241,7 @@ namespace MIP_Core_Tool
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
-            cst.Init("ACTGRP", "RSRC_CD", true, 437, 440, "", "L");
+            cst.Init("ACTGRP", "RSRC_CD", false, 437, 440, "", "L");
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
@@ -1249,7 +1249,7 @@ namespace MIP_Core_Tool
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();
-            cst.Init("ACTGRP", "BSA_CD", true, 445, 448, "", "L");
+            cst.Init("ACTGRP", "BSA_CD", false, 445, 448, "", "L");
             a_corestruct.Add(cst);
 
             cst = new clsCOREStruct();

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CrystalDecisions.Windows.Forms;
-using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 using Microsoft.Office.Interop.Excel;
 using System.Reflection;
@@ -358,6 +357,32 @@ namespace MIP_Core_Tool
             return b_RetVal;
         }
 
+        private bool DeleteFileIfExists(string s_FN)
+        {
+            bool b_ret = true;
 
+            try
+            {
+                if (System.IO.File.Exists(s_FN))
+                {
+                    System.IO.File.Delete(s_FN);
+                }
+            }
+            catch
+            {
+                b_ret = false;
+            }
+
+            return b_ret;
+        }
+
+        private void releaseObject(object obj)
+        {
+            if (obj != null && System.Runtime.InteropServices.Marshal.IsComObject(obj))
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+            }
+            GC.Collect();
+        }
     }
 }

@@ -1,4 +1,3 @@
-using MIP_Core_Tool.MIP_Report_Generate_Reconcile_Report;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.CodeDom;
@@ -16,7 +15,6 @@ namespace MIP_Core_Tool
         private void buttonRetrieveCoreData_Click(object sender, EventArgs e)
         {
             object missing = Missing.Value;
-            Type typeFromCLSID = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
             Workbook workbook;
             Worksheet worksheet;
             string text;
@@ -29,7 +27,7 @@ namespace MIP_Core_Tool
             clsReconClassStruct clsReconClassStruct;
             int i;
             this.recon = new clsRecon();
-            Application application = (Application)Activator.CreateInstance(typeFromCLSID);
+            Application application = new Application();
             if (application == null)
             {
                 MessageBox.Show("Excel is not properly installed!!");
@@ -45,7 +43,7 @@ namespace MIP_Core_Tool
             i = 2;
             range = (Range)worksheet.UsedRange;
             num4 = range.Row + range.Rows.Count - 1;
-            while (i < num4)
+            while (i <= num4)
             {
                 try
                 {
@@ -100,7 +98,7 @@ namespace MIP_Core_Tool
             i = 2;
             range = (Range)worksheet.UsedRange;
             num4 = range.Row + range.Rows.Count - 1;
-            while (i < num4)
+            while (i <= num4)
             {
                 try
                 {

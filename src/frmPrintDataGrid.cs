@@ -71,6 +71,7 @@ namespace MIP_Core_Tool
             // A new report each click, so it always carries the current s_Parameter1.
             DataGridReport rptDataGrid = new DataGridReport();
             rptDataGrid.SetParameterValue(0, s_Parameter1);
+            rptDataGrid.SetDataSource(ds1);
 
             // Binding errors are reported in a message box rather than raised to the caller.
             try
