@@ -9,7 +9,7 @@ namespace MIP_Core_Tool.Tests
         {
             Properties.Settings settings = Properties.Settings.Default;
             settings.Reload();
-            string s_Before = settings.CoreFeedOutputFolder;
+            string s_Before = settings.CoreFeedOutputFolder, s_Database = settings.Database;
             try
             {
                 frmSetup frm = new frmSetup();
@@ -17,6 +17,7 @@ namespace MIP_Core_Tool.Tests
                 Ui.Click(frm, "btnSave_Click");
                 settings.Reload();
                 Assert.Equal("/tmp/saved-by-setup", settings.CoreFeedOutputFolder);
+                Assert.Equal(s_Database, settings.Database);
 
                 frm = new frmSetup();
                 settings.CoreFeedOutputFolder = "/tmp/not-saved";
