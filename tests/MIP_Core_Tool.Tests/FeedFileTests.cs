@@ -17,7 +17,7 @@ namespace MIP_Core_Tool.Tests
             };
         }
 
-        static string F(string line, int i_Start, int i_End)
+        internal static string F(string line, int i_Start, int i_End)
         {
             return line.Substring(i_Start - 1, i_End - i_Start + 1).Trim();
         }
