@@ -1,6 +1,14 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace MIP_Core_Tool.Tests
 {
@@ -95,6 +103,89 @@ namespace MIP_Core_Tool.Tests
             Assert.Equal("1.500", herbicide.Text);
             Assert.Equal("0.000", Ui.Get<TextBox>(frm, "txtDustingApplied").Text);
             Assert.Equal("1.500", Ui.Get<TextBox>(frm, "txtTotalBilled").Text);
+        }
+
+        /// <summary>
+        /// An SMTP sink on this machine for one message: answers each command and returns what
+        /// came after DATA, its lines joined.
+        /// </summary>
+        static Task<string> SmtpSink(out int i_Port)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            i_Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            return Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (StreamReader reader = new StreamReader(client.GetStream()))
+                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    StringBuilder data = new StringBuilder();
+                    writer.WriteLine("220 sink");
+                    for (string line = reader.ReadLine(); line != null && line != "QUIT"; line = reader.ReadLine())
+                    {
+                        if (line == "DATA")
+                        {
+                            writer.WriteLine("354 go on");
+                            for (line = reader.ReadLine(); line != "."; line = reader.ReadLine())
+                            {
+                                data.Append(line);
+                            }
+                        }
+                        writer.WriteLine("250 ok");
+                    }
+                    writer.WriteLine("221 bye");
+                    listener.Stop();
+                    return data.ToString();
+                }
+            });
+        }
+
+        [Fact]
+        public void SaveWritesTheBillsWorkbookAndEmailSendsIt()
+        {
+            frmCoreReconciliation frm = new frmCoreReconciliation();
+            AddBill(frm, "EST1", "Ann", "2026", "3", "1", "2");
+            AddBill(frm, "EST2", "Bob", "2026", "4", "0.5", "0");
+            string s_FN = Path.Combine(Path.GetTempPath(), "bills" + Guid.NewGuid().ToString("N") + ".xls");
+
+            Ui.Run(() => Ui.Click(frm, "btnSave_Click"), dlg =>
+            {
+                // Mono's save dialog: the file name box (the empty one), then its Save button.
+                Func<Control, Control[]> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k))).ToArray();
+                Control[] controls = all(dlg);
+                controls.OfType<ComboBox>().First(c => c.Text == "").Text = s_FN;
+                controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            });
+
+            Excel.Workbook wb = new Excel.Application().Workbooks.Open(s_FN);
+            Excel.Worksheet ws = wb.Sheets["Group Bills"];
+            Func<int, string> row = r => string.Join("|", Enumerable.Range(1, 8).Select(c => (object)ws.Cells[r, c].Value));
+            Assert.Equal("Estate|Name|Year|Month|Total Billed|Herbicide Applied|Dusting Applied|Manual", row(1));
+            Assert.Equal("EST1|Ann|2026|3|3|1|2|", row(2));
+            Assert.Equal("EST2|Bob|2026|4|0.5|0.5|0|", row(3));
+
+            int i_Port;
+            Task<string> sink = SmtpSink(out i_Port);
+            string s_Server = Properties.Settings.Default.SmtpServer;
+            int i_Before = Properties.Settings.Default.SmtpPort;
+            Properties.Settings.Default.SmtpServer = "127.0.0.1";
+            Properties.Settings.Default.SmtpPort = i_Port;
+            try
+            {
+                Ui.Click(frm, "btnSend_Click");
+            }
+            finally
+            {
+                Properties.Settings.Default.SmtpServer = s_Server;
+                Properties.Settings.Default.SmtpPort = i_Before;
+            }
+
+            Assert.Equal("Email sent to " + Properties.Settings.Default.EmailRecipient + ".", Ui.Get<ToolStripStatusLabel>(frm, "toolStripStatusLabel").Text);
+            Assert.True(sink.Wait(10000));
+            string s_Attached = Regex.Match(sink.Result, @"GroupBills_\d{14}\.xls").Value;
+            Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(Path.GetTempPath(), s_Attached))), sink.Result);
         }
     }
 }
