@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net.Mail;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -119,20 +120,12 @@ namespace MIP_Core_Tool
 
         private void FillYears(ComboBox cbo)
         {
-            cbo.Items.Clear();
-            for (int i = 0; i < 5; i++)
-            {
-                cbo.Items.Add(DateTime.Now.Year - i);
-            }
+            FillList(cbo, Enumerable.Range(0, 5).Select(i => (object)(DateTime.Now.Year - i)));
         }
 
         private void FillMonths(ComboBox cbo)
         {
-            cbo.Items.Clear();
-            for (int i = 1; i <= 12; i++)
-            {
-                cbo.Items.Add(i);
-            }
+            FillList(cbo, Enumerable.Range(1, 12).Cast<object>());
         }
 
         private void MonthLeave(ComboBox cbo)
