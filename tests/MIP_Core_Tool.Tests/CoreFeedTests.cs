@@ -26,8 +26,7 @@ namespace MIP_Core_Tool.Tests
 
         string[] Grid()
         {
-            return Ui.Get<DataGridView>(frm, "dataGridView").Rows.Cast<DataGridViewRow>()
-                .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+            return Ui.Rows(Ui.Get<DataGridView>(frm, "dataGridView"));
         }
 
         string[] FeedFile()

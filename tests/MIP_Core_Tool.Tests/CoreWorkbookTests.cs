@@ -34,6 +34,14 @@ namespace MIP_Core_Tool.Tests
             return s_FN;
         }
 
+        /// <summary>
+        /// One row of a written workbook: the values of its first columns joined by |.
+        /// </summary>
+        internal static string Row(Excel.Worksheet ws, int r, int i_Columns)
+        {
+            return string.Join("|", Enumerable.Range(1, i_Columns).Select(c => (object)ws.Cells[r, c].Value));
+        }
+
         internal static frmCoreReconciliation RetrieveCore(string s_FN)
         {
             frmCoreReconciliation frm = new frmCoreReconciliation();
@@ -88,11 +96,7 @@ namespace MIP_Core_Tool.Tests
                 string s_FN = Directory.GetFiles(s_Folder, "CORE_Recon_2017-3_*.xls").Single();
                 Excel.Application app = new Excel.Application();
                 Excel.Workbook wb = app.Workbooks.Open(s_FN);
-                Func<string, int, string> row = (sheet, r) =>
-                {
-                    Excel.Worksheet ws = wb.Sheets[sheet];
-                    return string.Join("|", Enumerable.Range(1, 10).Select(c => (object)ws.Cells[r, c].Value));
-                };
+                Func<string, int, string> row = (sheet, r) => Row(wb.Sheets[sheet], r, 10);
                 Assert.Equal("Status|Fund|Category|Object|Cell Reference|CORE Value|Fund|Object|MIP Value|Difference", row("Balance Sheet", 6));
                 Assert.Equal("MIP & CORE|1000|NP01|5100|Data-Net Position:2|100.00|||100.00|0.00", row("Balance Sheet", 7));
                 Assert.Equal("||||||1000|5100|100.00|", row("Balance Sheet", 8));

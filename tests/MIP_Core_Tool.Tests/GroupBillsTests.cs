@@ -21,8 +21,7 @@ namespace MIP_Core_Tool.Tests
 
         static string[] Rows(Form frm, string grid)
         {
-            return Ui.Get<DataGridView>(frm, grid).Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
-                .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+            return Ui.Rows(Ui.Get<DataGridView>(frm, grid));
         }
 
         static void AddBill(Form frm, string estate, string name, string year, string month, string herbicide, string dusting)
@@ -161,7 +160,7 @@ namespace MIP_Core_Tool.Tests
 
             Excel.Workbook wb = new Excel.Application().Workbooks.Open(s_FN);
             Excel.Worksheet ws = wb.Sheets["Group Bills"];
-            Func<int, string> row = r => string.Join("|", Enumerable.Range(1, 8).Select(c => (object)ws.Cells[r, c].Value));
+            Func<int, string> row = r => CoreWorkbookTests.Row(ws, r, 8);
             Assert.Equal("Estate|Name|Year|Month|Total Billed|Herbicide Applied|Dusting Applied|Manual", row(1));
             Assert.Equal("EST1|Ann|2026|3|3|1|2|", row(2));
             Assert.Equal("EST2|Bob|2026|4|0.5|0.5|0|", row(3));

@@ -25,7 +25,7 @@ namespace MIP_Core_Tool.Tests
                 Application.DoEvents();
                 DataGridView grid = viewer.Controls.OfType<DataGridView>().Single();
                 a_Seen = new[] { show.Text, viewer.Controls.OfType<Label>().Single().Text }
-                    .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)))).ToArray();
+                    .Concat(Ui.Rows(grid)).ToArray();
                 show.PerformClick();
                 b_HiddenAgain = viewer.Visible == false && show.Text == "Show Report";
                 Ui.Get<Button>(print, "btnClose").PerformClick();

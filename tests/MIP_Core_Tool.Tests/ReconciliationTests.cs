@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,8 +7,7 @@ namespace MIP_Core_Tool.Tests
     {
         static string[] Rows(frmCoreReconciliation frm)
         {
-            return Ui.Get<DataGridView>(frm, "dataGridView").Rows.Cast<DataGridViewRow>().Where(r => r.IsNewRow == false)
-                .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+            return Ui.Rows(Ui.Get<DataGridView>(frm, "dataGridView"));
         }
 
         [Fact]

@@ -39,6 +39,15 @@ namespace MIP_Core_Tool.Tests
             return (T)target.GetType().GetField(field, Any).GetValue(target);
         }
 
+        /// <summary>
+        /// The grid's shown rows, each as its cell values joined by spaces.
+        /// </summary>
+        public static string[] Rows(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible && r.IsNewRow == false)
+                .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+        }
+
         public static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, Any).SetValue(target, value);
