@@ -113,6 +113,8 @@ namespace MIP_Core_Tool
                         s_ErrMessage = "Core Feed will exceed 300 lines.";
                         System.Windows.Forms.MessageBox.Show(s_ErrMessage);
                         b_ret = false;
+                        outputFile.Close();
+                        File.Delete(s_FN);
                         return b_ret;
                     }
                     foreach (clsCoreFeedTrans cft in cd.a_CoreFeedSummary)

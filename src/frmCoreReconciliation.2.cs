@@ -348,6 +348,7 @@ namespace MIP_Core_Tool
             toolStripStatusLabel.Text = "Excel closed.";
             releaseObject(Balance_Sheet);
             releaseObject(RevExp_Sheet);
+            releaseObject(Unclassified_Sheet);
             releaseObject(XlsWorkBook);
             releaseObject(xlsApp);
             toolStripStatusLabel.Text = s_FN + " created.";

@@ -98,8 +98,8 @@ namespace MIP_Core_Tool
 
             DateTime dtm1 = new DateTime(Convert.ToInt32(textYear.Text), 1, 1);
             dtm1 = dtm1.AddMonths(Properties.Settings.Default.FiscalPeriodAdj * -1);
-            DateTime dtm = new DateTime(dtm1.Year, dtm1.Month, DateTime.DaysInMonth(dtm1.Year, dtm1.Month));
-            dtm = dtm.AddMonths(Convert.ToInt32(textPeriod.Text) - 1);
+            DateTime dtm = dtm1.AddMonths(Convert.ToInt32(textPeriod.Text) - 1);
+            dtm = new DateTime(dtm.Year, dtm.Month, DateTime.DaysInMonth(dtm.Year, dtm.Month));
 
             string s1 = "SELECT max(sEntryType) as sEntryType, max(sRecordType) as sRecordType, sum(curDebit) as curDebit, sum(curCredit) as curCredit, max(sCodeIDf_0) as sCodeIDf_0, max(sCodeIDf_1) as sCodeIDf_1, max(tblAcctCode_0.sShortTitle) as GL_ShortTitle, max(tblAcctCode_0.sType) as GL_Type, max(tblAcctCode_1.sShortTitle) as Fund_ShortTitle, max(substring(tblAcctCode_0.sShortTitle, 11, 4)) as GL_Category, max(substring(tblAcctCode_0.sShortTitle, 1, 4)) as GL_Object FROM tblGLBLBalance left outer join tblAcctCode_0 on tblAcctCode_0.sCodeID = sCodeIDf_0 left outer join tblAcctCode_1 on tblAcctCode_1.sCodeID = sCodeIDf_1 where tblGLBLBalance.dtmPostTo >= @dtmFrom and tblGLBLBalance.dtmPostTo  <= @dtmTo and tblAcctCode_0.sShortTitle <> 'NON-FEED' and  sRecordType <> 'B' and  sRecordType <> 'E' group by tblAcctCode_1.sShortTitle, substring(tblAcctCode_0.sShortTitle, 1, 4), substring(tblAcctCode_0.sShortTitle, 11, 4), sCodeIDf_1, sCodeIDf_0 order by tblAcctCode_1.sShortTitle, substring(tblAcctCode_0.sShortTitle, 1, 4), substring(tblAcctCode_0.sShortTitle, 11, 4), sCodeIDf_1, sCodeIDf_0";
 
@@ -494,6 +494,7 @@ namespace MIP_Core_Tool
             frm.ds1 = recon_ds1;
             frm.s_Parameter1 = textYear.Text + "-" + textPeriod.Text;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void buttonExportExcel_Click(object sender, EventArgs e)

@@ -21,6 +21,7 @@ namespace MIP_Core_Tool
             // each time it opens.
             frmCoreFeed frm = new frmCoreFeed();
             frm.ShowDialog();
+            frm.Dispose();
            
         }
 
@@ -28,12 +29,14 @@ namespace MIP_Core_Tool
         {
             frmCoreReconciliation frm = new frmCoreReconciliation();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnSetup_Click(object sender, EventArgs e)
         {
             frmSetup frm = new frmSetup();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void frmMain_Load(object sender, EventArgs e)

@@ -68,7 +68,9 @@ namespace MIP_Core_Tool
             // Shown before binding, so a failed bind still leaves the empty viewer visible.
             rptviewer.Show();
 
-            // A new report each click, so it always carries the current s_Parameter1.
+            // A new report each click, so it always carries the current s_Parameter1; the last one is
+            // disposed first.
+            (rptviewer.ReportSource as IDisposable)?.Dispose();
             DataGridReport rptDataGrid = new DataGridReport();
             rptDataGrid.SetParameterValue(0, s_Parameter1);
             rptDataGrid.SetDataSource(ds1);
@@ -100,13 +102,17 @@ namespace MIP_Core_Tool
         }
 
         /// <summary>
-        /// components is never assigned, so only the base disposal does work here.
+        /// components is never assigned; the report last shown is disposed with the form.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                (rptviewer.ReportSource as IDisposable)?.Dispose();
             }
             base.Dispose(disposing);
         }

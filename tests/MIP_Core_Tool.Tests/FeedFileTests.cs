@@ -30,8 +30,8 @@ namespace MIP_Core_Tool.Tests
             List<clsCoreFeedTrans> a_Trans = new List<clsCoreFeedTrans>
             {
                 Trans("1", "5100", "5100 P020 NP01", "EXP", "1000", "CC01 APPR00001", 100m, 0m),
-                Trans("1", "4100", "4100 P030 NP02", "REV", "1000", "CC01 APPR00001", 0m, 60m),
                 Trans("1", Properties.Settings.Default.CORECashGLObj, "1010 P040 NP03", "ASSET", "2000", "CC02 APPR00002", 0m, 40m),
+                Trans("1", "4100", "4100 P030 NP02", "REV", "1000", "CC01 APPR00001", 0m, 60m),
                 Trans("2", "5100", "5100 P020 NP01", "EXP", "1000", "CC01 APPR00001", 999m, 0m)
             };
             clsCoreFeed cf = new clsCoreFeed();
@@ -52,14 +52,15 @@ namespace MIP_Core_Tool.Tests
             Assert.Equal("1", F(lines[1], 40, 49));
             Assert.Equal("100.00", F(lines[1], 140, 154));
 
-            // EXP: object code; REV: resource code; cash GL: balance sheet code and bank account.
+            // EXP: object code; REV: resource code; cash GL: balance sheet code and bank account; each
+            // line carries none of the codes of the line before it.
             Assert.Equal(new[] { "1", "P020", "100.00", "0.00", "", "5100", "", "", "1000", "APPR00001" },
                 new[] { F(lines[2], 50, 59), F(lines[2], 80, 83), F(lines[2], 264, 278), F(lines[2], 279, 293), F(lines[2], 304, 307),
                     F(lines[2], 429, 432), F(lines[2], 437, 440), F(lines[2], 445, 448), F(lines[2], 400, 403), F(lines[2], 420, 428) });
-            Assert.Equal(new[] { "2", "60.00", "", "", "4100", "" },
-                new[] { F(lines[3], 50, 59), F(lines[3], 279, 293), F(lines[3], 304, 307), F(lines[3], 429, 432), F(lines[3], 437, 440), F(lines[3], 445, 448) });
-            Assert.Equal(new[] { "3", "40.00", "8", "", "", "1010", "2000" },
-                new[] { F(lines[4], 50, 59), F(lines[4], 279, 293), F(lines[4], 304, 307), F(lines[4], 429, 432), F(lines[4], 437, 440), F(lines[4], 445, 448), F(lines[4], 400, 403) });
+            Assert.Equal(new[] { "2", "40.00", "8", "", "", "1010", "2000" },
+                new[] { F(lines[3], 50, 59), F(lines[3], 279, 293), F(lines[3], 304, 307), F(lines[3], 429, 432), F(lines[3], 437, 440), F(lines[3], 445, 448), F(lines[3], 400, 403) });
+            Assert.Equal(new[] { "3", "60.00", "", "", "4100", "" },
+                new[] { F(lines[4], 50, 59), F(lines[4], 279, 293), F(lines[4], 304, 307), F(lines[4], 429, 432), F(lines[4], 437, 440), F(lines[4], 445, 448) });
 
             Assert.Equal("TRL", F(lines[5], 1, 3));
             Assert.Equal(Path.GetFileName(s_FN.Replace('\\', '/')), F(lines[5], 4, 50));

@@ -25,6 +25,24 @@ namespace MIP_Core_Tool.Tests
                     Ui.Get<clsRecon>(frm, "recon").a_ReconItem.Select(k => k.Key + " " + k.Value.s_Sheet_Appearance + " " +
                         k.Value.m_CORE_Amount.ToString("0.00") + " " + k.Value.m_MIP_Amount.ToString("0.00")).ToArray());
                 Assert.True(Ui.Get<Button>(frm, "buttonCompareData").Enabled);
+
+                // A year starting in June: period 3 runs to 31 August, so the cash posting of that day counts.
+                int i_Before = Properties.Settings.Default.FiscalPeriodAdj;
+                Properties.Settings.Default.FiscalPeriodAdj = 7;
+                try
+                {
+                    frm = CoreWorkbookTests.RetrieveCore(Ui.Get<TextBox>(frm, "textBoxFileName").Text);
+                    Ui.Click(frm, "buttonRetrieveMIPData_Click");
+
+                    Assert.Equal(new[] { "1000|NP01|5100 B 3760.30 3750.30", "2000|NP02|5200 B 300.30 0.00",
+                            "1000|BS01|1010 N 0.00 -3750.30", "1000|RV01|4100 N 0.00 -12000.00" },
+                        Ui.Get<clsRecon>(frm, "recon").a_ReconItem.Select(k => k.Key + " " + k.Value.s_Sheet_Appearance + " " +
+                            k.Value.m_CORE_Amount.ToString("0.00") + " " + k.Value.m_MIP_Amount.ToString("0.00")).ToArray());
+                }
+                finally
+                {
+                    Properties.Settings.Default.FiscalPeriodAdj = i_Before;
+                }
             }
         }
 
