@@ -6,6 +6,15 @@ namespace MIP_Core_Tool.Tests
 {
     public class MipDataTests
     {
+        /// <summary>
+        /// The recon items, each as its key, sheet appearance, CORE amount and MIP amount.
+        /// </summary>
+        static string[] Items(frmCoreReconciliation frm)
+        {
+            return Ui.Get<clsRecon>(frm, "recon").a_ReconItem.Select(k => k.Key + " " + k.Value.s_Sheet_Appearance + " " +
+                k.Value.m_CORE_Amount.ToString("0.00") + " " + k.Value.m_MIP_Amount.ToString("0.00")).ToArray();
+        }
+
         [Fact]
         public void RetrieveMipDataSumsGeneralBalancesUpToThePeriodEnd()
         {
@@ -22,8 +31,7 @@ namespace MIP_Core_Tool.Tests
                 // Record types B and E, the NON-FEED GL and what lies after March 2017 stay out.
                 Assert.Equal(new[] { "1000|NP01|5100 B 3760.30 3760.30", "2000|NP02|5200 B 300.30 305.30",
                         "1000|BS01|1010 N 0.00 -3750.30", "1000|RV01|4100 N 0.00 -20000.00" },
-                    Ui.Get<clsRecon>(frm, "recon").a_ReconItem.Select(k => k.Key + " " + k.Value.s_Sheet_Appearance + " " +
-                        k.Value.m_CORE_Amount.ToString("0.00") + " " + k.Value.m_MIP_Amount.ToString("0.00")).ToArray());
+                    Items(frm));
                 Assert.True(Ui.Get<Button>(frm, "buttonCompareData").Enabled);
 
                 // A year starting in June: period 3 runs to 31 August, so the cash posting of that day counts.
@@ -36,8 +44,7 @@ namespace MIP_Core_Tool.Tests
 
                     Assert.Equal(new[] { "1000|NP01|5100 B 3760.30 3750.30", "2000|NP02|5200 B 300.30 0.00",
                             "1000|BS01|1010 N 0.00 -3750.30", "1000|RV01|4100 N 0.00 -12000.00" },
-                        Ui.Get<clsRecon>(frm, "recon").a_ReconItem.Select(k => k.Key + " " + k.Value.s_Sheet_Appearance + " " +
-                            k.Value.m_CORE_Amount.ToString("0.00") + " " + k.Value.m_MIP_Amount.ToString("0.00")).ToArray());
+                        Items(frm));
                 }
                 finally
                 {
