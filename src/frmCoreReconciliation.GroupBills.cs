@@ -1,5 +1,5 @@
 /*
- * The Group Bills handlers that FRMCORERECONCILIATION.3.cs wires: the bills are the rows of
+ * The Group Bills handlers that frmCoreReconciliation.Designer.cs wires: the bills are the rows of
  * CorGridBills, kept while the form is open; Month View and Year View sum them into CorGridTable.
  */
 using System;

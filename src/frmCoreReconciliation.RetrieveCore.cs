@@ -1,10 +1,6 @@
 using Microsoft.Office.Interop.Excel;
 using System;
-using System.CodeDom;
-using System.CodeDom.Compiler;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Application = Microsoft.Office.Interop.Excel.Application;
 
@@ -14,17 +10,16 @@ namespace MIP_Core_Tool
     {
         private void buttonRetrieveCoreData_Click(object sender, EventArgs e)
         {
-            object missing = Missing.Value;
             Workbook workbook;
             Worksheet worksheet;
-            string text;
-            string text2;
-            string text3;
-            string text4;
+            string s_Object;
+            string s_Category;
+            string s_Fund;
+            string s_FN;
             Range range;
-            int num4;
-            decimal num5;
-            clsReconClassStruct clsReconClassStruct;
+            int i_LastRow;
+            decimal m_Amount;
+            clsReconClassStruct item;
             int i;
             this.recon = new clsRecon();
             Application application = new Application();
@@ -35,59 +30,58 @@ namespace MIP_Core_Tool
                 return;
             }
 
-            text4 = this.textBoxFileName.Text;
-            workbook = application.Workbooks.Open(text4, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-            worksheet = null;
+            s_FN = this.textBoxFileName.Text;
+            workbook = application.Workbooks.Open(s_FN, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             worksheet = workbook.Sheets["Data-Net Position"];
             worksheet.Activate();
             i = 2;
-            range = (Range)worksheet.UsedRange;
-            num4 = range.Row + range.Rows.Count - 1;
-            while (i <= num4)
+            range = worksheet.UsedRange;
+            i_LastRow = range.Row + range.Rows.Count - 1;
+            while (i <= i_LastRow)
             {
                 try
                 {
-                    text3 = worksheet.Cells[i, 5].Value.ToString().Trim();
+                    s_Fund = worksheet.Cells[i, 5].Value.ToString().Trim();
                 }
                 catch
                 {
-                    text3 = "";
+                    s_Fund = "";
                 }
                 try
                 {
-                    text2 = worksheet.Cells[i, 8].Value.ToString().Trim();
+                    s_Category = worksheet.Cells[i, 8].Value.ToString().Trim();
                 }
                 catch
                 {
-                    text2 = "";
+                    s_Category = "";
                 }
                 try
                 {
-                    text = worksheet.Cells[i, 9].Value.ToString().Trim();
+                    s_Object = worksheet.Cells[i, 9].Value.ToString().Trim();
                 }
                 catch
                 {
-                    text = "";
+                    s_Object = "";
                 }
                 try
                 {
-                    num5 = (decimal)worksheet.Cells[i, 11].Value;
+                    m_Amount = (decimal)worksheet.Cells[i, 11].Value;
                 }
                 catch (Exception)
                 {
-                    num5 = 0m;
+                    m_Amount = 0m;
                 }
-                clsReconClassStruct = new clsReconClassStruct("B", text3, text2, text, worksheet.Name + ":" + i.ToString());
-                if (text2.Length != 0 && text.Length != 0 && text3.Length != 0)
+                item = new clsReconClassStruct("B", s_Fund, s_Category, s_Object, worksheet.Name + ":" + i.ToString());
+                if (s_Category.Length != 0 && s_Object.Length != 0 && s_Fund.Length != 0)
                 {
-                    if (!this.recon.Exists(clsReconClassStruct))
+                    if (!this.recon.Exists(item))
                     {
-                        clsReconClassStruct.Update_CORE_Amount(num5);
-                        this.recon.AddItem(clsReconClassStruct);
+                        item.Update_CORE_Amount(m_Amount);
+                        this.recon.AddItem(item);
                     }
                     else
                     {
-                        this.recon.GetItem(clsReconClassStruct).Update_CORE_Amount(num5);
+                        this.recon.GetItem(item).Update_CORE_Amount(m_Amount);
                     }
                 }
                 i++;
@@ -96,73 +90,73 @@ namespace MIP_Core_Tool
             worksheet = workbook.Sheets["Data-Revenue-Expense"];
             worksheet.Activate();
             i = 2;
-            range = (Range)worksheet.UsedRange;
-            num4 = range.Row + range.Rows.Count - 1;
-            while (i <= num4)
+            range = worksheet.UsedRange;
+            i_LastRow = range.Row + range.Rows.Count - 1;
+            while (i <= i_LastRow)
             {
                 try
                 {
-                    text3 = worksheet.Cells[i, 5].Value.ToString().Trim();
+                    s_Fund = worksheet.Cells[i, 5].Value.ToString().Trim();
                 }
                 catch
                 {
-                    text3 = "";
+                    s_Fund = "";
                 }
                 try
                 {
-                    text2 = worksheet.Cells[i, 10].Value.ToString().Trim();
+                    s_Category = worksheet.Cells[i, 10].Value.ToString().Trim();
                 }
                 catch
                 {
-                    text2 = "";
+                    s_Category = "";
                 }
                 try
                 {
-                    text = worksheet.Cells[i, 11].Value.ToString().Trim();
+                    s_Object = worksheet.Cells[i, 11].Value.ToString().Trim();
                 }
                 catch
                 {
-                    text = "";
+                    s_Object = "";
                 }
 
-                if (text2 == "" && text == "")
+                if (s_Category == "" && s_Object == "")
                 {
                     try
                     {
-                        text2 = worksheet.Cells[i, 7].Value.ToString().Trim();
+                        s_Category = worksheet.Cells[i, 7].Value.ToString().Trim();
                     }
                     catch
                     {
-                        text2 = "";
+                        s_Category = "";
                     }
                     try
                     {
-                        text = worksheet.Cells[i, 8].Value.ToString().Trim();
+                        s_Object = worksheet.Cells[i, 8].Value.ToString().Trim();
                     }
                     catch
                     {
-                        text = "";
+                        s_Object = "";
                     }
                 }
                 try
                 {
-                    num5 = (decimal)worksheet.Cells[i, 13].Value;
+                    m_Amount = (decimal)worksheet.Cells[i, 13].Value;
                 }
                 catch
                 {
-                    num5 = 0m;
+                    m_Amount = 0m;
                 }
-                if (text2.Length != 0 && text.Length != 0 && text3.Length != 0)
+                if (s_Category.Length != 0 && s_Object.Length != 0 && s_Fund.Length != 0)
                 {
-                    clsReconClassStruct = new clsReconClassStruct("R", text3, text2, text, worksheet.Name + ":" + i.ToString());
-                    if (!this.recon.Exists(clsReconClassStruct))
+                    item = new clsReconClassStruct("R", s_Fund, s_Category, s_Object, worksheet.Name + ":" + i.ToString());
+                    if (!this.recon.Exists(item))
                     {
-                        clsReconClassStruct.Update_CORE_Amount(num5);
-                        this.recon.AddItem(clsReconClassStruct);
+                        item.Update_CORE_Amount(m_Amount);
+                        this.recon.AddItem(item);
                     }
                     else
                     {
-                        this.recon.GetItem(clsReconClassStruct).Update_CORE_Amount(num5);
+                        this.recon.GetItem(item).Update_CORE_Amount(m_Amount);
                     }
                 }
 
