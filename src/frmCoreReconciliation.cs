@@ -93,15 +93,15 @@ namespace MIP_Core_Tool
             string s_CodeIDf_0, s_CodeIDf_1;
 
             string s_Category, s_Fund, s_Object;
-            clsReconMIPAcct Account1;
-            clsReconClassStruct struct1;
+            clsReconMIPAcct acct;
+            clsReconClassStruct item;
 
-            DateTime dtm1 = new DateTime(Convert.ToInt32(textYear.Text), 1, 1);
-            dtm1 = dtm1.AddMonths(Properties.Settings.Default.FiscalPeriodAdj * -1);
-            DateTime dtm = dtm1.AddMonths(Convert.ToInt32(textPeriod.Text) - 1);
-            dtm = new DateTime(dtm.Year, dtm.Month, DateTime.DaysInMonth(dtm.Year, dtm.Month));
+            DateTime dt_FiscalStart = new DateTime(Convert.ToInt32(textYear.Text), 1, 1);
+            dt_FiscalStart = dt_FiscalStart.AddMonths(Properties.Settings.Default.FiscalPeriodAdj * -1);
+            DateTime dt_PeriodEnd = dt_FiscalStart.AddMonths(Convert.ToInt32(textPeriod.Text) - 1);
+            dt_PeriodEnd = new DateTime(dt_PeriodEnd.Year, dt_PeriodEnd.Month, DateTime.DaysInMonth(dt_PeriodEnd.Year, dt_PeriodEnd.Month));
 
-            string s1 = "SELECT max(sEntryType) as sEntryType, max(sRecordType) as sRecordType, sum(curDebit) as curDebit, sum(curCredit) as curCredit, max(sCodeIDf_0) as sCodeIDf_0, max(sCodeIDf_1) as sCodeIDf_1, max(tblAcctCode_0.sShortTitle) as GL_ShortTitle, max(tblAcctCode_0.sType) as GL_Type, max(tblAcctCode_1.sShortTitle) as Fund_ShortTitle, max(substring(tblAcctCode_0.sShortTitle, 11, 4)) as GL_Category, max(substring(tblAcctCode_0.sShortTitle, 1, 4)) as GL_Object FROM tblGLBLBalance left outer join tblAcctCode_0 on tblAcctCode_0.sCodeID = sCodeIDf_0 left outer join tblAcctCode_1 on tblAcctCode_1.sCodeID = sCodeIDf_1 where tblGLBLBalance.dtmPostTo >= @dtmFrom and tblGLBLBalance.dtmPostTo  <= @dtmTo and tblAcctCode_0.sShortTitle <> 'NON-FEED' and  sRecordType <> 'B' and  sRecordType <> 'E' group by tblAcctCode_1.sShortTitle, substring(tblAcctCode_0.sShortTitle, 1, 4), substring(tblAcctCode_0.sShortTitle, 11, 4), sCodeIDf_1, sCodeIDf_0 order by tblAcctCode_1.sShortTitle, substring(tblAcctCode_0.sShortTitle, 1, 4), substring(tblAcctCode_0.sShortTitle, 11, 4), sCodeIDf_1, sCodeIDf_0";
+            string s_Query = "SELECT max(sEntryType) as sEntryType, max(sRecordType) as sRecordType, sum(curDebit) as curDebit, sum(curCredit) as curCredit, max(sCodeIDf_0) as sCodeIDf_0, max(sCodeIDf_1) as sCodeIDf_1, max(tblAcctCode_0.sShortTitle) as GL_ShortTitle, max(tblAcctCode_0.sType) as GL_Type, max(tblAcctCode_1.sShortTitle) as Fund_ShortTitle, max(substring(tblAcctCode_0.sShortTitle, 11, 4)) as GL_Category, max(substring(tblAcctCode_0.sShortTitle, 1, 4)) as GL_Object FROM tblGLBLBalance left outer join tblAcctCode_0 on tblAcctCode_0.sCodeID = sCodeIDf_0 left outer join tblAcctCode_1 on tblAcctCode_1.sCodeID = sCodeIDf_1 where tblGLBLBalance.dtmPostTo >= @dtmFrom and tblGLBLBalance.dtmPostTo  <= @dtmTo and tblAcctCode_0.sShortTitle <> 'NON-FEED' and  sRecordType <> 'B' and  sRecordType <> 'E' group by tblAcctCode_1.sShortTitle, substring(tblAcctCode_0.sShortTitle, 1, 4), substring(tblAcctCode_0.sShortTitle, 11, 4), sCodeIDf_1, sCodeIDf_0 order by tblAcctCode_1.sShortTitle, substring(tblAcctCode_0.sShortTitle, 1, 4), substring(tblAcctCode_0.sShortTitle, 11, 4), sCodeIDf_1, sCodeIDf_0";
 
             if (SQLConnectionOpen() == false)
             {
@@ -110,9 +110,9 @@ namespace MIP_Core_Tool
 
             SqlCommand sqlCmd = sqlConn.CreateCommand();
             
-            sqlCmd.CommandText = s1;
-            sqlCmd.Parameters.AddWithValue("@dtmFrom", dtm1.Date);
-            sqlCmd.Parameters.AddWithValue("@dtmTo", dtm.Date);
+            sqlCmd.CommandText = s_Query;
+            sqlCmd.Parameters.AddWithValue("@dtmFrom", dt_FiscalStart.Date);
+            sqlCmd.Parameters.AddWithValue("@dtmTo", dt_PeriodEnd.Date);
             sqlCmd.CommandTimeout = 300;            // Default is 30 seconds.
 
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
@@ -121,15 +121,6 @@ namespace MIP_Core_Tool
             while (rdr.Read())
             {
                 s_Object = "";
-
-                try
-                {
-                    _ = rdr.GetString(0).Trim();
-                }
-                catch
-                {
-
-                }
 
                 try
                 {
@@ -178,24 +169,6 @@ namespace MIP_Core_Tool
 
                 try
                 {
-                    _ = rdr.GetString(6).Trim();
-                }
-                catch
-                {
-
-                }
-
-                try
-                {
-                    _ = rdr.GetString(7).Trim();
-                }
-                catch
-                {
-
-                }
-
-                try
-                {
                     s_Fund = rdr.GetString(8).Trim();
                 }
                 catch
@@ -221,20 +194,20 @@ namespace MIP_Core_Tool
                     s_Object = "";
                 }
 
-                struct1 = new clsReconClassStruct("N", s_Fund, s_Category, s_Object, "");
+                item = new clsReconClassStruct("N", s_Fund, s_Category, s_Object, "");
 
-                Account1 = new clsReconMIPAcct(s_CodeIDf_0, s_CodeIDf_1, m_curDebit - m_curCredit);
+                acct = new clsReconMIPAcct(s_CodeIDf_0, s_CodeIDf_1, m_curDebit - m_curCredit);
 
                 if (s_RecordType == "G")
                 {
-                    if (recon.Exists(struct1) == false)
+                    if (recon.Exists(item) == false)
                     {
-                        struct1.Add_or_Update_MIP_Account(Account1);
-                        recon.AddItem(struct1);
+                        item.Add_or_Update_MIP_Account(acct);
+                        recon.AddItem(item);
                     }
                     else
                     {
-                        recon.GetItem(struct1).Add_or_Update_MIP_Account(Account1);
+                        recon.GetItem(item).Add_or_Update_MIP_Account(acct);
                     }
                 }
             }
@@ -258,7 +231,6 @@ namespace MIP_Core_Tool
         {
             dataGridView.ColumnCount = 0;
             DataGridViewCell cellTemplate = new DataGridViewTextBoxCell();
-            DataGridViewCheckBoxCell cellTemplate1 = new DataGridViewCheckBoxCell();
 
             //  Set the style of the header row.
 
@@ -346,8 +318,8 @@ namespace MIP_Core_Tool
 
         private void LoadGridData()
         {
-            decimal decimal1 = 0;
-            string[] line1 = new string[7] {"1", "", "", "", "", "", "" };
+            decimal m_Difference = 0;
+            string[] a_Line = new string[7] {"1", "", "", "", "", "", "" };
 
             if (recon == null)
             {
@@ -368,75 +340,75 @@ namespace MIP_Core_Tool
 
             recon_ds1 = new DataSet();
 
-            string s1;
+            string s_Amount;
             DataSet.DataTableRow row;
-            bool b1;
+            bool b_Show;
 
-            foreach (var kvp1 in recon.a_ReconItem)
+            foreach (var kvp in recon.a_ReconItem)
             {
-                line1[0] = "No Status";
+                a_Line[0] = "No Status";
                 row = recon_ds1.DataTable.NewDataTableRow();
 
-                if (kvp1.Value.b_Found_In_CORE == true && kvp1.Value.b_Found_In_MIP == false)
+                if (kvp.Value.b_Found_In_CORE == true && kvp.Value.b_Found_In_MIP == false)
                 {
-                    line1[0] = "CORE ONLY";
+                    a_Line[0] = "CORE ONLY";
                 }
 
-                if (kvp1.Value.b_Found_In_CORE == false && kvp1.Value.b_Found_In_MIP == true)
+                if (kvp.Value.b_Found_In_CORE == false && kvp.Value.b_Found_In_MIP == true)
                 {
-                    line1[0] = "MIP ONLY";
+                    a_Line[0] = "MIP ONLY";
                 }
 
-                if (kvp1.Value.b_Found_In_CORE == true && kvp1.Value.b_Found_In_MIP == true)
+                if (kvp.Value.b_Found_In_CORE == true && kvp.Value.b_Found_In_MIP == true)
                 {
-                    line1[0] = "MIP & CORE";
+                    a_Line[0] = "MIP & CORE";
                 }
 
-                row["s_Status"] = line1[0];
+                row["s_Status"] = a_Line[0];
 
-                line1[1] = kvp1.Value.s_Category;
-                row["s_Category"] = kvp1.Value.s_Category;
+                a_Line[1] = kvp.Value.s_Category;
+                row["s_Category"] = kvp.Value.s_Category;
 
-                line1[2] = kvp1.Value.s_Fund;
-                row["s_Fund"] = kvp1.Value.s_Fund;
+                a_Line[2] = kvp.Value.s_Fund;
+                row["s_Fund"] = kvp.Value.s_Fund;
 
-                line1[3] = kvp1.Value.s_Object;
-                row["s_Object"] = kvp1.Value.s_Object;
+                a_Line[3] = kvp.Value.s_Object;
+                row["s_Object"] = kvp.Value.s_Object;
 
-                s1 = string.Format("{0:n2}", kvp1.Value.m_CORE_Amount);
-                line1[4] = s1;
-                row["m_COREValue"] = kvp1.Value.m_CORE_Amount;
+                s_Amount = string.Format("{0:n2}", kvp.Value.m_CORE_Amount);
+                a_Line[4] = s_Amount;
+                row["m_COREValue"] = kvp.Value.m_CORE_Amount;
 
-                s1 = string.Format("{0:n2}", kvp1.Value.m_MIP_Amount);
-                line1[5] = s1;
-                row["m_MIPValue"] = kvp1.Value.m_MIP_Amount;
+                s_Amount = string.Format("{0:n2}", kvp.Value.m_MIP_Amount);
+                a_Line[5] = s_Amount;
+                row["m_MIPValue"] = kvp.Value.m_MIP_Amount;
 
-                decimal1 = kvp1.Value.m_CORE_Amount - kvp1.Value.m_MIP_Amount;
-                s1 = string.Format("{0:n2}", decimal1);
+                m_Difference = kvp.Value.m_CORE_Amount - kvp.Value.m_MIP_Amount;
+                s_Amount = string.Format("{0:n2}", m_Difference);
 
-                line1[6] = s1;
-                row["m_Difference"] = decimal1;
+                a_Line[6] = s_Amount;
+                row["m_Difference"] = m_Difference;
 
-                b1 = false;
+                b_Show = false;
 
                 if (radioButtonAll.Checked == true)
                 {
-                    b1 = true;
+                    b_Show = true;
                 }
 
-                if (radioButtonMatching.Checked == true && decimal1 == 0)
+                if (radioButtonMatching.Checked == true && m_Difference == 0)
                 {
-                    b1 = true;
+                    b_Show = true;
                 }
 
-                if (radioButtonNonMatching.Checked == true && decimal1 != 0)
+                if (radioButtonNonMatching.Checked == true && m_Difference != 0)
                 {
-                    b1 = true;
+                    b_Show = true;
                 }
 
-                if (b1 == true)
+                if (b_Show == true)
                 {
-                    dataGridView.Rows.Add(line1);
+                    dataGridView.Rows.Add(a_Line);
                 }
 
                 recon_ds1.DataTable.AddDataTableRow(row);
@@ -503,7 +475,7 @@ namespace MIP_Core_Tool
             bool b_ok;
 
             string s_Directory = Properties.Settings.Default.CoreFeedOutputFolder;
-            DateTime dt1 = DateTime.Now;
+            DateTime dt_Now = DateTime.Now;
             b_ok = true;
 
             if (!Directory.Exists(s_Directory))
@@ -525,12 +497,12 @@ namespace MIP_Core_Tool
                 return;
             }
 
-            string s2 = dt1.ToString("yyyyMMddHHmmss");
-            string s3 = dt1.ToString("yyyy-MM-dd HH:mm:ss");
+            string s_TimeStamp = dt_Now.ToString("yyyyMMddHHmmss");
+            string s_DateTimeFormatted = dt_Now.ToString("yyyy-MM-dd HH:mm:ss");
 
-            s_FN = s_Directory + "\\CORE_Recon_" + textYear.Text + "-" + textPeriod.Text + "_" + s2;
+            s_FN = s_Directory + "\\CORE_Recon_" + textYear.Text + "-" + textPeriod.Text + "_" + s_TimeStamp;
 
-            if (CreateReconOutput(s_FN, s3))
+            if (CreateReconOutput(s_FN, s_DateTimeFormatted))
             {
                 buttonPrintData.Enabled = false;
             }
