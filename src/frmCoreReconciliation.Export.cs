@@ -17,8 +17,6 @@ namespace MIP_Core_Tool
         {
             //create the spreadsheet
             bool b_RetVal = true;
-            string s_Processed_Dir;
-            s_Processed_Dir = Properties.Settings.Default.CoreFeedOutputFolder;
             int r_r1 = 6;
             int r_r2 = 7;
             int i;
@@ -32,7 +30,7 @@ namespace MIP_Core_Tool
             int c_c8 = 8;
             int c_c9 = 9;
             int c_c10 = 10;
-            string s_Fund;
+            string s_Status;
             string s_Value;
             decimal m_Diff;
 
@@ -134,13 +132,13 @@ namespace MIP_Core_Tool
             {
                 if (ReconPair.Value.s_Sheet_Appearance != "B") { continue; }; // go to the next one...
                 //build column A 
-                s_Fund = "";
+                s_Status = "";
                 if ((radioButtonMatching.Checked) && (ReconPair.Value.m_CORE_Amount != ReconPair.Value.m_MIP_Amount)) { continue; }; //only list matching
                 if ((radioButtonNonMatching.Checked) && (ReconPair.Value.m_CORE_Amount == ReconPair.Value.m_MIP_Amount)) { continue; }; //only list non-matching
-                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP == false)) { s_Fund = "CORE ONLY" ; };
-                if ((ReconPair.Value.b_Found_In_CORE == false) && (ReconPair.Value.b_Found_In_MIP)) { s_Fund = "MIP ONLY"; };
-                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP)) { s_Fund = "MIP & CORE"; };
-                Balance_Sheet.Cells[i, c_c1] = s_Fund;
+                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP == false)) { s_Status = "CORE ONLY" ; };
+                if ((ReconPair.Value.b_Found_In_CORE == false) && (ReconPair.Value.b_Found_In_MIP)) { s_Status = "MIP ONLY"; };
+                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP)) { s_Status = "MIP & CORE"; };
+                Balance_Sheet.Cells[i, c_c1] = s_Status;
                 Balance_Sheet.Cells[i, c_c1].Font.Bold = true;
                 Balance_Sheet.Cells[i, c_c2] = ReconPair.Value.s_Fund;
                 Balance_Sheet.Cells[i, c_c2].Font.Bold = true;
@@ -161,7 +159,7 @@ namespace MIP_Core_Tool
                 Balance_Sheet.Cells[i, c_c10] = s_Value;
                 Balance_Sheet.Cells[i, c_c10].Font.Bold = true;
                 i = i + 1;
-                if (s_Fund == "CORE ONLY") 
+                if (s_Status == "CORE ONLY") 
                 { 
                     continue; 
                 }
@@ -217,11 +215,11 @@ namespace MIP_Core_Tool
                 //build column A
                 if ((radioButtonMatching.Checked) && (ReconPair.Value.m_CORE_Amount != ReconPair.Value.m_MIP_Amount)) { continue; }; //only list matching
                 if ((radioButtonNonMatching.Checked) && (ReconPair.Value.m_CORE_Amount == ReconPair.Value.m_MIP_Amount)) { continue; }; //only list non-matching
-                s_Fund = "";
-                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP == false)) { s_Fund = "CORE ONLY"; };
-                if ((ReconPair.Value.b_Found_In_CORE == false) && (ReconPair.Value.b_Found_In_MIP)) { s_Fund = "MIP ONLY"; };
-                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP)) { s_Fund = "MIP & CORE"; };
-                RevExp_Sheet.Cells[i, c_c1] = s_Fund;
+                s_Status = "";
+                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP == false)) { s_Status = "CORE ONLY"; };
+                if ((ReconPair.Value.b_Found_In_CORE == false) && (ReconPair.Value.b_Found_In_MIP)) { s_Status = "MIP ONLY"; };
+                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP)) { s_Status = "MIP & CORE"; };
+                RevExp_Sheet.Cells[i, c_c1] = s_Status;
                 RevExp_Sheet.Cells[i, c_c1].Font.Bold = true;
                 RevExp_Sheet.Cells[i, c_c2] = ReconPair.Value.s_Fund;
                 RevExp_Sheet.Cells[i, c_c2].Font.Bold = true;
@@ -242,7 +240,7 @@ namespace MIP_Core_Tool
                 RevExp_Sheet.Cells[i, c_c10] = s_Value;
                 RevExp_Sheet.Cells[i, c_c10].Font.Bold = true;
                 i = i + 1;
-                if (s_Fund == "CORE ONLY")
+                if (s_Status == "CORE ONLY")
                 {
                     continue;
                 }
@@ -297,11 +295,11 @@ namespace MIP_Core_Tool
                 //build column A
                 if ((radioButtonMatching.Checked) && (ReconPair.Value.m_CORE_Amount != ReconPair.Value.m_MIP_Amount)) { continue; }; //only list matching
                 if ((radioButtonNonMatching.Checked) && (ReconPair.Value.m_CORE_Amount == ReconPair.Value.m_MIP_Amount)) { continue; }; //only list non-matching
-                s_Fund = "";
-                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP == false)) { s_Fund = "CORE ONLY"; };
-                if ((ReconPair.Value.b_Found_In_CORE == false) && (ReconPair.Value.b_Found_In_MIP)) { s_Fund = "MIP ONLY"; };
-                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP)) { s_Fund = "MIP & CORE"; };
-                Unclassified_Sheet.Cells[i, c_c1] = s_Fund;
+                s_Status = "";
+                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP == false)) { s_Status = "CORE ONLY"; };
+                if ((ReconPair.Value.b_Found_In_CORE == false) && (ReconPair.Value.b_Found_In_MIP)) { s_Status = "MIP ONLY"; };
+                if ((ReconPair.Value.b_Found_In_CORE) && (ReconPair.Value.b_Found_In_MIP)) { s_Status = "MIP & CORE"; };
+                Unclassified_Sheet.Cells[i, c_c1] = s_Status;
                 Unclassified_Sheet.Cells[i, c_c1].Font.Bold = true;
                 Unclassified_Sheet.Cells[i, c_c2] = ReconPair.Value.s_Fund;
                 Unclassified_Sheet.Cells[i, c_c2].Font.Bold = true;
@@ -322,7 +320,7 @@ namespace MIP_Core_Tool
                 Unclassified_Sheet.Cells[i, c_c10] = s_Value;
                 Unclassified_Sheet.Cells[i, c_c10].Font.Bold = true;
                 i = i + 1;
-                if (s_Fund == "CORE ONLY")
+                if (s_Status == "CORE ONLY")
                 {
                     continue;
                 }
