@@ -488,8 +488,7 @@ namespace MIP_Core_Tool
             }
 
             s_Tbl = "CR_AM";
-            decimal cm = cft.m_Amount_CR;
-            s_v = cm.ToString(s_Amt_Format);
+            s_v = cft.m_Amount_CR.ToString(s_Amt_Format);
             d_Sum_CR_AM += cft.m_Amount_CR;
             b_ret = AssignRecordValue("ACTGRP", s_Tbl, s_v, ref u_ErrorCode, ref s_ErrMessage);
             if (b_ret == false)
@@ -604,7 +603,7 @@ namespace MIP_Core_Tool
             {
                 b_ret = false;
                 s_ErrMessage = "Cannot find column " + s_Column + " for table " + s_Rectype;
-                u_ErrorCode = 36098;
+                u_ErrorCode = (uint)CoreStructErrorCode.ColumnNotFound;
             }
 
             return b_ret;
@@ -645,7 +644,7 @@ namespace MIP_Core_Tool
             }
             if (i_Max == 0)
             {
-                u_ErrorCode = 36097;
+                u_ErrorCode = (uint)CoreStructErrorCode.RecordLengthZero;
                 s_ErrMessage = "String Length for " + s_Rectype + " allocated 0 length.";
                 b_ret = false;
             }
@@ -758,14 +757,14 @@ namespace MIP_Core_Tool
                 "order by CORE_Flag, SessionNum, SourceID, DocID asc"
         };
 
-        string sBusiness = "";
+        string sCommand = "";
 
             foreach (string t in s)
             {
-                sBusiness += t;
+                sCommand += t;
             }
 
-            return sBusiness;
+            return sCommand;
         }
 
         public string GetMarkCommand(int i_Start_Year, int i_Start_Month, int i_Start_Day,
@@ -793,14 +792,14 @@ namespace MIP_Core_Tool
                    i_End_Day.ToString() + "';"
         };
 
-            string sBusiness = "";
+            string sCommand = "";
 
             foreach (string t in s)
             {
-                sBusiness += t;
+                sCommand += t;
             }
 
-            return sBusiness;
+            return sCommand;
         }
 
         public string GetQueryComGetDocBeforeStartQueryCommand(int i_Year, int i_Month, int i_Day)
@@ -823,14 +822,14 @@ namespace MIP_Core_Tool
 
             };
 
-            string sBusiness = "";
+            string sCommand = "";
 
             foreach (string t in s)
             {
-                sBusiness += t;
+                sCommand += t;
             }
 
-            return sBusiness;
+            return sCommand;
         }
 
         //Structure
