@@ -1,6 +1,4 @@
-using MIP_Core_Tool;
 using System.Collections.Generic;
-using System.Data.OleDb;
 
 namespace MIP_Core_Tool
 {

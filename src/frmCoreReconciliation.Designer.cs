@@ -4,13 +4,9 @@
  * and a footer of group-view pickers with Save, Email, Month View, Year View and a search box. All
  * behaviour lives in the handlers wired here and defined elsewhere in the partial class.
  */
-using VALNOVEL.Common;
-using Excel = Microsoft.Office.Interop.Excel;
 using System;
 using System.ComponentModel;
-using System.Data.SqlClient;
 using System.Drawing;
-using System.Net.Mail;
 using System.Windows.Forms;
 namespace MIP_Core_Tool
 { 

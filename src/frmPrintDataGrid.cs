@@ -53,9 +53,7 @@ namespace MIP_Core_Tool
 
         private bool ShowReport()
         {
-            bool c = true;
-            c = RunReport();
-            return c;
+            return RunReport();
         }
 
         /// <summary>
@@ -64,7 +62,7 @@ namespace MIP_Core_Tool
         /// </summary>
         private bool RunReport()
         {
-            bool c = true;
+            bool b_ret = true;
             // Shown before binding, so a failed bind still leaves the empty viewer visible.
             rptviewer.Show();
 
@@ -88,7 +86,7 @@ namespace MIP_Core_Tool
             {
                 MessageBox.Show(exc.Message);
             }
-            return c;
+            return b_ret;
         }
 
         private void frmPrintDataGrid_Load(object sender, EventArgs e)
