@@ -38,7 +38,7 @@ namespace MIP_Core_Tool
             this.cbMonthSearch = new System.Windows.Forms.ComboBox();
             this.cbYearSearch = new System.Windows.Forms.ComboBox();
             this.cboName = new System.Windows.Forms.ComboBox();
-            this.Button1 = new System.Windows.Forms.Button();
+            this.btnAdd = new System.Windows.Forms.Button();
             this.btnMonthView = new System.Windows.Forms.Button();
             this.btnYearView = new System.Windows.Forms.Button();
             this.txtSearch = new System.Windows.Forms.TextBox();
@@ -250,15 +250,15 @@ namespace MIP_Core_Tool
             this.cboName.SelectedIndexChanged += new System.EventHandler(this.cboName_SelectedIndexChanged);
             this.cboName.Leave += new System.EventHandler(this.cboName_Leave);
             // 
-            // Button1
+            // btnAdd
             // 
-            this.Button1.Location = new System.Drawing.Point(1363, 69);
-            this.Button1.Name = "Button1";
-            this.Button1.Size = new System.Drawing.Size(126, 34);
-            this.Button1.TabIndex = 82;
-            this.Button1.Text = "ADD";
-            this.Button1.UseVisualStyleBackColor = true;
-            this.Button1.Click += new System.EventHandler(this.Button1_Click);
+            this.btnAdd.Location = new System.Drawing.Point(1363, 69);
+            this.btnAdd.Name = "btnAdd";
+            this.btnAdd.Size = new System.Drawing.Size(126, 34);
+            this.btnAdd.TabIndex = 82;
+            this.btnAdd.Text = "ADD";
+            this.btnAdd.UseVisualStyleBackColor = true;
+            this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
             // 
             // btnMonthView
             // 
@@ -554,7 +554,7 @@ namespace MIP_Core_Tool
             this.Controls.Add(this.txtSearch);
             this.Controls.Add(this.btnYearView);
             this.Controls.Add(this.btnMonthView);
-            this.Controls.Add(this.Button1);
+            this.Controls.Add(this.btnAdd);
             this.Controls.Add(this.cboName);
             this.Controls.Add(this.cbYearSearch);
             this.Controls.Add(this.cbMonthSearch);
@@ -624,7 +624,7 @@ namespace MIP_Core_Tool
         /// <summary>
         /// The ADD button of the entry row.
         /// </summary>
-        private System.Windows.Forms.Button Button1;
+        private System.Windows.Forms.Button btnAdd;
         private System.Windows.Forms.Button btnMonthView;
         private System.Windows.Forms.Button btnYearView;
         private System.Windows.Forms.TextBox txtSearch;

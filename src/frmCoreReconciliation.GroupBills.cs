@@ -219,7 +219,7 @@ namespace MIP_Core_Tool
             ResetAmounts();
         }
 
-        private void Button1_Click(object sender, EventArgs e)
+        private void btnAdd_Click(object sender, EventArgs e)
         {
             string[] a_Given = { cboEstate.Text.Trim(), cboName.Text.Trim(), cbYearSearch.Text.Trim(), cbMonthSearch.Text.Trim() };
 

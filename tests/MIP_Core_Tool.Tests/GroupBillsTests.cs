@@ -34,7 +34,7 @@ namespace MIP_Core_Tool.Tests
             Ui.Call(frm, "txtHerbicideApplied_Leave", null, null);
             Text(frm, "txtDustingApplied", dusting);
             Ui.Call(frm, "txtDustingApplied_Leave", null, null);
-            Assert.Empty(Ui.Run(() => Ui.Click(frm, "Button1_Click")));
+            Assert.Empty(Ui.Run(() => Ui.Click(frm, "btnAdd_Click")));
         }
 
         [Fact]
@@ -45,7 +45,7 @@ namespace MIP_Core_Tool.Tests
             Text(frm, "cbYearSearch", "2026");
             Text(frm, "cbMonthSearch", "3");
 
-            Assert.Equal(new[] { "Enter the Name of the bill." }, Ui.Run(() => Ui.Click(frm, "Button1_Click")));
+            Assert.Equal(new[] { "Enter the Name of the bill." }, Ui.Run(() => Ui.Click(frm, "btnAdd_Click")));
             Assert.Empty(Rows(frm, "CorGridBills"));
 
             AddBill(frm, "EST1", "Ann", "2026", "3", "1.5", "2");
