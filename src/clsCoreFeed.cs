@@ -34,8 +34,8 @@ namespace MIP_Core_Tool
         {
             bool b_ret = true;
 
-            DateTime dde = DateTime.Now;
-            s_CalcDocID = dde.ToString("yyyyMMddHHmm");
+            DateTime dt_Now = DateTime.Now;
+            s_CalcDocID = dt_Now.ToString("yyyyMMddHHmm");
 
             s_F = "CORE_" + Properties.Settings.Default.Dept + "_JVA1_ABILAMIP_" + s_CalcDocID + ".txt";
 
@@ -154,7 +154,7 @@ namespace MIP_Core_Tool
             bool b_ret = true;
             string s_Tbl = "", s_v = "", s_Amt_Format = "###########0.00"; // pattern to format amounts
             u_ErrorCode = 0;
-            DateTime dde = DateTime.Now;
+            DateTime dt_Now = DateTime.Now;
 
             b_ret = ResetRecordValues("HDR");
             if (b_ret == false)
@@ -193,7 +193,7 @@ namespace MIP_Core_Tool
             }
 
             s_Tbl = "DOC_REC_DT_DC";
-            s_v = dde.ToString("MMddyyy");
+            s_v = dt_Now.ToString("MMddyyy");
             b_ret = AssignRecordValue("HDR", s_Tbl, s_v, ref u_ErrorCode, ref s_ErrMessage);
             if (b_ret == false)
             {
