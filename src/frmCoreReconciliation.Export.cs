@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CrystalDecisions.Windows.Forms;
-using CrystalDecisions.CrystalReports.Engine;
 using Microsoft.Office.Interop.Excel;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
